@@ -41,9 +41,8 @@ public class BackgroundScroll : MonoBehaviour {
     private void OnTriggerEnter2D(Collider2D collision) {
         if (collision.gameObject.tag == "backgrounds") {
             cloneBackground.Add(Instantiate(background));
-            // Places element 1, which is the new clone only when the list held exactly one item
-            // before the add.
-            cloneBackground[1].transform.position = new Vector3(0, -56.5f * mainCamera.getMultiplier(), 2);
+            // Places the new clone, the last in the list.
+            cloneBackground[cloneBackground.Count - 1].transform.position = new Vector3(0, -56.5f * mainCamera.getMultiplier(), 2);
         }
     }
 

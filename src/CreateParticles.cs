@@ -47,9 +47,8 @@ public class CreateParticles : MonoBehaviour {
 
         particleAge = 0;
 
-        // This is integer division: 8 particles give a 45-degree step, 7 give 51, and zero
-        // particles throws.
-        angleInRad = (360/numberOfParticles) * (Mathf.PI/180);
+        // A float division: 8 particles give a 45-degree step, 7 give 51.4.
+        angleInRad = (360f/numberOfParticles) * (Mathf.PI/180);
 
         renderingParticle.transform.localScale = new Vector3(1, 1, 1) * sizeOfParticles;
 

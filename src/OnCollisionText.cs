@@ -64,7 +64,7 @@ public class OnCollisionText : MonoBehaviour {
             }
             else {
 
-                // This repeats every frame after expiry, because textTriggered stays true.
+                // This repeats every frame after expiry, because textTriggered stays true until DeleteText.
                 texts[index].fontSize = 2;
 
                 texts[index].transform.localPosition = new Vector3(-243, -569);
@@ -95,6 +95,8 @@ public class OnCollisionText : MonoBehaviour {
             Destroy(texts[i]);
 
         }
+
+        textTriggered = false;
 
     }
 }
