@@ -9,7 +9,6 @@ using UnityEngine.UI;
 CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 Scenes.Register();
 Engine.Load(0);
-Console.WriteLine(Status());
 string line;
 while ((line = Console.ReadLine()) != null) {
     string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
