@@ -21,6 +21,13 @@ public class JobTests {
 
     static List<InstantiatedTiles> Tiles() => Engine.objects.Select(o => o.GetComponent<InstantiatedTiles>()).Where(t => t != null).ToList();
 
+    // Score0 to Score4: 100 to 500.
+    static void SaveScores() {
+        for (int i = 0; i < 5; i++) {
+            PlayerPrefs.SetInt("Score" + i, (i + 1) * 100);
+        }
+    }
+
     // Gives every tile on one side (-1 left, 1 right) the colour index, then taps across to it.
     static void TapOnto(int side, int index) {
         Tiles().Where(t => Mathf.Sign(t.transform.position.x) == side).ToList().ForEach(t => t.index = index);
@@ -225,9 +232,7 @@ public class JobTests {
     [Fact]
     public void Job15_HighScoresShowHighestFirst() {
         Open(1);
-        for (int i = 0; i < 5; i++) {
-            PlayerPrefs.SetInt("Score" + i, (i + 1) * 100);
-        }
+        SaveScores();
         Scenes.Click("scores");
         Scenes.Wait(0.2f);
         var texts = Engine.objects.Where(o => o.GetComponent<HighscoreDisplay>() != null).Select(o => o.GetComponent<Text>().text);
@@ -276,9 +281,7 @@ public class JobTests {
     [Fact]
     public void ScoreSaverKeepsTheTopScoresLowestFirst() {
         Open(2);
-        for (int i = 0; i < 5; i++) {
-            PlayerPrefs.SetInt("Score" + i, (i + 1) * 100);
-        }
+        SaveScores();
         Scenes.Wait(0.1f);
         var saver = Find("game controller").GetComponent<ScoreSaver>();
         foreach (string score in new[] { "250", "50" }) {

@@ -95,16 +95,16 @@ namespace UnityEngine {
             set => localPosition = parentTransform is null ? value : Vector3.Scale(value - parentTransform.position, Inverse(parentTransform.lossyScale));
         }
 
-        // Setting the parent keeps the world position and the world scale.
+        // Setting a parent keeps the world position and the world scale.
         public Transform parent {
             get => parentTransform;
             set {
                 Vector3 world = position, scale = lossyScale;
                 parentTransform?.children.Remove(this);
                 parentTransform = value;
-                value?.children.Add(this);
+                value.children.Add(this);
                 position = world;
-                localScale = value is null ? scale : Vector3.Scale(scale, Inverse(value.lossyScale));
+                localScale = Vector3.Scale(scale, Inverse(value.lossyScale));
             }
         }
 
