@@ -145,6 +145,7 @@ public class CreateParticles : MonoBehaviour {
         }
 
         timer = true;
+        particleAge = 0;
 
     }
 

@@ -24,7 +24,7 @@ public class OnCollisionText : MonoBehaviour {
 
     private float textAge;
     /// <summary>
-    /// Only one text is tracked, so a new trigger leaves the previous text as it was.
+    /// Only one text is tracked, so a new trigger first shrinks the previous text and moves it aside.
     /// </summary>
     private int index;
 
@@ -76,6 +76,11 @@ public class OnCollisionText : MonoBehaviour {
     }
 
     public void TriggerText(int leftOrRight, int i) {
+
+        if (textTriggered) {
+            texts[index].fontSize = 2;
+            texts[index].transform.localPosition = new Vector3(-243, -569);
+        }
 
         index = i;
 
