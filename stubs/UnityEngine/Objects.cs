@@ -167,8 +167,8 @@ namespace UnityEngine {
 
     public class Rigidbody2D : Component {
         public Vector2 velocity;
-        public float mass = 1;
-        public void AddForce(Vector2 force, ForceMode2D mode) => velocity = (Vector3)velocity + (Vector3)force * (1 / mass);
+        // An impulse on a body of mass 1: the force is added to the velocity.
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity = (Vector3)velocity + force;
     }
 
     public static class Physics2D {
