@@ -1,4 +1,4 @@
-// One test a job of ../shared/GAME.md, through the example's scenes, then the rules they rest on.
+// One test for each thing the game does, through the example's scenes, then the rules they rest on.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
+public class GameTests {
 
     static void Open(int scene) {
         Engine.Reset();
@@ -36,7 +36,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job1_SplashOpensTheMenuAfterOneSecond() {
+    public void SplashOpensTheMenuAfterOneSecond() {
         Open(0);
         Scenes.Wait(0.9f);
         Assert.Equal(0, Engine.scene);
@@ -45,7 +45,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job2_ButtonsOpenTheirScenesAfterARealTimeDelay() {
+    public void ButtonsOpenTheirScenesAfterARealTimeDelay() {
         Open(1);
         Time.timeScale = 0;
         Scenes.Click("play");
@@ -62,7 +62,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job3_PlayCountsAPlay() {
+    public void PlayCountsAPlay() {
         Open(1);
         PlayerPrefs.SetInt("playTime", 4);
         Scenes.Click("play");
@@ -70,7 +70,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job4_SoundFlipsMuteAndTheButtonSprite() {
+    public void SoundFlipsMuteAndTheButtonSprite() {
         Open(1);
         Scenes.Wait(0.1f);
         var image = Find("sound button").GetComponent<Image>();
@@ -82,7 +82,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job5_OneMusicObjectIsLeftTheNewest() {
+    public void OneMusicObjectIsLeftTheNewest() {
         Open(1);
         Scenes.Wait(0.1f);
         var first = Find("music");
@@ -94,7 +94,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job6_CameraAndBackgroundGrowWithTheAspect() {
+    public void CameraAndBackgroundGrowWithTheAspect() {
         Open(2);
         Scenes.Wait(0.1f);
         Assert.Equal(6.25f, Find("camera").GetComponent<Camera>().orthographicSize);
@@ -104,7 +104,7 @@ public class JobTests {
 
     // Also shows that a clone already on the screen stays in place when the next one is added.
     [Fact]
-    public void Job7_BackgroundClonesScrollUpAreAddedBelowAndGoAtTheTop() {
+    public void BackgroundClonesScrollUpAreAddedBelowAndGoAtTheTop() {
         Open(2);
         var seen = new Dictionary<GameObject, float>();
         for (int i = 0; i < 60 * 60; i++) {
@@ -122,7 +122,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job8_TilesFillBothWallsFromTheTopScrollDownAndGoBelow() {
+    public void TilesFillBothWallsFromTheTopScrollDownAndGoBelow() {
         Open(2);
         Scenes.Wait(10);
         string[] rows = { "Red", "Green", "Blue", "Purple", "Yellow", "Black" };
@@ -138,7 +138,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job9_WallsDropTheirCollidersWhenTheFirstTilesReachThePlayer() {
+    public void WallsDropTheirCollidersWhenTheFirstTilesReachThePlayer() {
         Open(2);
         var walls = Engine.objects.Where(o => o.name == "wall").ToList();
         Scenes.Wait(3.2f);
@@ -149,7 +149,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job10_TapCrossesToATileThatAddsItsPoints() {
+    public void TapCrossesToATileThatAddsItsPoints() {
         Open(2);
         Scenes.Wait(3.5f);
         TapOnto(1, 3);
@@ -161,7 +161,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job11_PopUpGrowsOnTheSideHitThenShrinksAside() {
+    public void PopUpGrowsOnTheSideHitThenShrinksAside() {
         Open(2);
         Scenes.Wait(3.5f);
         TapOnto(1, 1);
@@ -175,7 +175,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job12_BurstFliesOutInTheTileColourAndIsGatheredAfterItsLifeTime() {
+    public void BurstFliesOutInTheTileColourAndIsGatheredAfterItsLifeTime() {
         Open(2);
         Scenes.score.text = "4800";
         Scenes.Wait(3.5f);
@@ -195,7 +195,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job13_EachNewThousandFadesThePlayerToANewColour() {
+    public void EachNewThousandFadesThePlayerToANewColour() {
         Open(2);
         Scenes.Wait(0.1f);
         var sprite = Scenes.player.GetComponent<SpriteRenderer>();
@@ -212,7 +212,7 @@ public class JobTests {
 
     // A death after a hit also ends that hit's pop-up, whose text is gone.
     [Fact]
-    public void Job14_BlackTileKillsRunsTheDeathAnimationsAndSavesTheScore() {
+    public void BlackTileKillsRunsTheDeathAnimationsAndSavesTheScore() {
         Open(2);
         Scenes.Wait(3.5f);
         TapOnto(1, 0);
@@ -230,7 +230,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job15_HighScoresShowHighestFirst() {
+    public void HighScoresShowHighestFirst() {
         Open(1);
         SaveScores();
         Scenes.Click("scores");
@@ -240,7 +240,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job16_PauseStopsTheGameAfterARealTimeDelay() {
+    public void PauseStopsTheGameAfterARealTimeDelay() {
         Open(2);
         Scenes.Wait(3.5f);
         TapOnto(1, 0);
@@ -257,7 +257,7 @@ public class JobTests {
     }
 
     [Fact]
-    public void Job17_ResumeFreesTheGameOrRestartsAfterDeath() {
+    public void ResumeFreesTheGameOrRestartsAfterDeath() {
         Open(2);
         Scenes.Click("pause");
         Scenes.Wait(0.2f);
