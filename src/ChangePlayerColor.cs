@@ -44,19 +44,19 @@ public class ChangePlayerColor : MonoBehaviour {
 
             nextColor = new Color(Random.value, Random.value, Random.value, 1);
 
-            Color cur = GetComponent<SpriteRenderer>().color;
+            Color currentColor = GetComponent<SpriteRenderer>().color;
 
-            redDifference = cur.r - nextColor.r;
-            greenDifference = cur.g - nextColor.g;
-            blueDifference = cur.b - nextColor.b;
+            redDifference = currentColor.r - nextColor.r;
+            greenDifference = currentColor.g - nextColor.g;
+            blueDifference = currentColor.b - nextColor.b;
 
             changeTimer = 0;
         }
 
         if(changeTimer < colorChangeTime) {
 
-            float upperBoundOfChange = Time.deltaTime * timeController.timeScale / colorChangeTime;
-            GetComponent<SpriteRenderer>().color -= new Color(redDifference * upperBoundOfChange, greenDifference * upperBoundOfChange, blueDifference * upperBoundOfChange, 0);
+            float sliceOfChange = Time.deltaTime * timeController.timeScale / colorChangeTime;
+            GetComponent<SpriteRenderer>().color -= new Color(redDifference * sliceOfChange, greenDifference * sliceOfChange, blueDifference * sliceOfChange, 0);
             changeTimer += Time.deltaTime * timeController.timeScale;
 
         }

@@ -134,13 +134,13 @@ public class CreateParticles : MonoBehaviour {
 
             // The impulse follows the clone's offset from the template, so it points outward along
             // its angle and grows with its random distance.
-            Vector2 randomDistOnParticle = explosion[i].transform.localPosition * forceOnParticles;
+            Vector2 impulse = explosion[i].transform.localPosition * forceOnParticles;
 
             explosion[i].AddComponent(typeof(Rigidbody2D));
 
             Rigidbody2D particleBody = explosion[i].GetComponent<Rigidbody2D>();
 
-            particleBody.AddForce(randomDistOnParticle, ForceMode2D.Impulse);
+            particleBody.AddForce(impulse, ForceMode2D.Impulse);
 
         }
 

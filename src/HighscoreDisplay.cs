@@ -17,9 +17,9 @@ public class HighscoreDisplay : MonoBehaviour
     public void showScores()
     {
         // calculate which score to display in textfield
-        int local = numberOfHighscores - transform.GetSiblingIndex();
+        int scoreIndex = numberOfHighscores - transform.GetSiblingIndex();
 
         // write highscore in textfield
-        GetComponent<Text>().text = PlayerPrefs.GetInt("Score" + local).ToString();
+        GetComponent<Text>().text = PlayerPrefs.GetInt("Score" + scoreIndex).ToString();
     }
 }

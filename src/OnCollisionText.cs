@@ -75,14 +75,14 @@ public class OnCollisionText : MonoBehaviour {
 
     }
 
-    public void TriggerText(int leftOrRight, int i) {
+    public void TriggerText(int leftOrRight, int tileIndex) {
 
         if (textTriggered) {
             texts[index].fontSize = 2;
             texts[index].transform.localPosition = new Vector3(-243, -569);
         }
 
-        index = i;
+        index = tileIndex;
 
         textTriggered = true;
         textAge = 0;

@@ -6,10 +6,10 @@ using UnityEngine.SceneManagement;
 public class OnTrigger : MonoBehaviour {
     public void AfterButtonTrigger(int SceneIndex)
     {
-        StartCoroutine(enumerator(SceneIndex));
+        StartCoroutine(LoadAfterWait(SceneIndex));
         Time.timeScale = 1;
     }
-    IEnumerator enumerator(int SceneIndex)
+    IEnumerator LoadAfterWait(int SceneIndex)
     {
         yield return StartCoroutine(UnpauseYield.UnpauseCoroutine(0.15f));
         SceneManager.LoadScene(SceneIndex);

@@ -29,7 +29,7 @@ public class ResumeButton : MonoBehaviour {
 
         if (!(playerScript.dead)) {
 
-            StartCoroutine(notDead());
+            StartCoroutine(Resume());
         }
         else {
 
@@ -47,7 +47,7 @@ public class ResumeButton : MonoBehaviour {
 
     }
 
-    private IEnumerator notDead() {
+    private IEnumerator Resume() {
 
         yield return StartCoroutine(UnpauseYield.UnpauseCoroutine(0.15f));
 

@@ -71,10 +71,10 @@ public class Tiles : MonoBehaviour
             if (makeCopies[i])
             {
                 int index = getIndex(score.text);
-                GameObject tempTile = Instantiate<GameObject>(twoTiles[i]);
-                tempTile.transform.eulerAngles = new Vector3(0, 0, 90 - 90 * Mathf.Sign(twoTiles[i].transform.position.x));
-                tempTile.AddComponent<InstantiatedTiles>();
-                InstantiatedTiles instTiles = tempTile.GetComponent<InstantiatedTiles>();
+                GameObject newTile = Instantiate<GameObject>(twoTiles[i]);
+                newTile.transform.eulerAngles = new Vector3(0, 0, 90 - 90 * Mathf.Sign(twoTiles[i].transform.position.x));
+                newTile.AddComponent<InstantiatedTiles>();
+                InstantiatedTiles instTiles = newTile.GetComponent<InstantiatedTiles>();
                 instTiles.index = index;
                 instTiles.scrollSpeed = scrollSpeed;
                 instTiles.lengthOfCamera = lengthOfCamera;
@@ -88,20 +88,20 @@ public class Tiles : MonoBehaviour
     }
     private int getIndex(string score)
     {
-        const float bV = 0.25f;
-        int vertDis = int.Parse(score) / 1000 - 50;
-        float xAxis = bV * ((1 - Mathf.Pow(2.718f, vertDis * -0.1f)) / (1 + Mathf.Pow(2.718f, vertDis * -0.1f)) + 1);
-        float left = bV + xAxis;
+        const float baseBlackChance = 0.25f;
+        int thousandsFromMidpoint = int.Parse(score) / 1000 - 50;
+        float addedBlackChance = baseBlackChance * ((1 - Mathf.Pow(2.718f, thousandsFromMidpoint * -0.1f)) / (1 + Mathf.Pow(2.718f, thousandsFromMidpoint * -0.1f)) + 1);
+        float blackChance = baseBlackChance + addedBlackChance;
         float random = Random.value;
-        if (random < (1 - left) / 5)
+        if (random < (1 - blackChance) / 5)
             return 0;
-        if (random < 2 * (1 - left) / 5)
+        if (random < 2 * (1 - blackChance) / 5)
             return 1;
-        if (random < 3 * (1 - left) / 5)
+        if (random < 3 * (1 - blackChance) / 5)
             return 2;
-        if (random < 4 * (1 - left) / 5)
+        if (random < 4 * (1 - blackChance) / 5)
             return 3;
-        if (random < (1 - left))
+        if (random < (1 - blackChance))
             return 4;
         return 5;
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class stayOnLoad : MonoBehaviour {
-    public static stayOnLoad SL;
+    public static stayOnLoad instance;
 	// Use this for initialization
 	void Start () {
 		DestroyOtherObjects();
@@ -9,11 +9,11 @@ public class stayOnLoad : MonoBehaviour {
     void DestroyOtherObjects()
     {
         DontDestroyOnLoad(gameObject);
-        if (SL != null && SL != this)
+        if (instance != null && instance != this)
         {
-            SL.DestroyThisGameObject();
+            instance.DestroyThisGameObject();
         }
-        SL = this;
+        instance = this;
     }
     public void DestroyThisGameObject()
     {
