@@ -37,7 +37,7 @@ public class CreateParticles : MonoBehaviour {
         collisionColor[0] = Color.red;
         collisionColor[1] = Color.green;
         collisionColor[2] = Color.blue;
-        collisionColor[3] = new Color(1, 0, 1, 1); //pink
+        collisionColor[3] = Color.magenta; //pink
         collisionColor[4] = Color.yellow;
         collisionColor[5] = Color.black;
 
@@ -48,9 +48,9 @@ public class CreateParticles : MonoBehaviour {
         particleAge = 0;
 
         // A float division: 8 particles give a 45-degree step, 7 give 51.4.
-        angleInRad = (360f/numberOfParticles) * (Mathf.PI/180);
+        angleInRad = (360f/numberOfParticles) * Mathf.Deg2Rad;
 
-        renderingParticle.transform.localScale = new Vector3(1, 1, 1) * sizeOfParticles;
+        renderingParticle.transform.localScale = Vector3.one * sizeOfParticles;
 
         for (int i = 0; i < numberOfParticles; i++) {
 
@@ -112,13 +112,13 @@ public class CreateParticles : MonoBehaviour {
         }
 
         // Zero scale collapses and hides every child until the next trigger restores the scale.
-        renderingParticle.transform.localScale = new Vector3(0, 0, 0);
+        renderingParticle.transform.localScale = Vector3.zero;
 
     }
 
     public void TriggerParticles(Vector2 collisionPoint, int index) {
 
-        renderingParticle.transform.localScale = new Vector3(1, 1, 1) * sizeOfParticles;
+        renderingParticle.transform.localScale = Vector3.one * sizeOfParticles;
 
         renderingParticle.transform.position = new Vector3(collisionPoint.x, collisionPoint.y, 1);
 

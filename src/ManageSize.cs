@@ -8,7 +8,7 @@ public class ManageSize : MonoBehaviour {
 
     public ScaleBackground background;
 
-    private Camera selfCamera = new Camera();
+    private Camera selfCamera;
     private float aspectMultiplier;
 
     void Awake() {

@@ -44,7 +44,7 @@ public class OnCollisionText : MonoBehaviour {
         availableColors[0] = Color.red;
         availableColors[1] = Color.green;
         availableColors[2] = Color.blue;
-        availableColors[3] = new Color(1, 0, 1, 1); //pink
+        availableColors[3] = Color.magenta; //pink
         availableColors[4] = Color.yellow;
 
     }

@@ -44,7 +44,7 @@ public class Tiles : MonoBehaviour
         Colors[5, 1] = Black;
         lengthOfCamera = mainCamera.orthographicSize * 2;
         spawnStartY = lengthOfCamera / 2 + 0.5f;
-        tile.transform.localScale = new Vector3(1, 1f, 1);
+        tile.transform.localScale = Vector3.one;
         tile.transform.position = new Vector3(distanceFromOriginX, spawnStartY + 0.5f);
         twoTiles[0] = tile;
         twoTiles[1] = Instantiate<GameObject>(tile);
@@ -57,7 +57,7 @@ public class Tiles : MonoBehaviour
         for (int i = 0; i < 2; i++)
         {
             makeCopies[i] = true;
-            Collider2D[] collided = Physics2D.OverlapBoxAll(new Vector2(twoTiles[i].transform.position.x, twoTiles[i].transform.position.y), new Vector2(1f, .75f), 0);
+            Collider2D[] collided = Physics2D.OverlapBoxAll(twoTiles[i].transform.position, new Vector2(1f, .75f), 0);
             for (int j = 1; j < collided.Length; j++)
             {
                 if (collided[j].gameObject.tag == "tiles")
@@ -73,8 +73,7 @@ public class Tiles : MonoBehaviour
                 int index = getIndex(score.text);
                 GameObject newTile = Instantiate<GameObject>(twoTiles[i]);
                 newTile.transform.eulerAngles = new Vector3(0, 0, 90 - 90 * Mathf.Sign(twoTiles[i].transform.position.x));
-                newTile.AddComponent<InstantiatedTiles>();
-                InstantiatedTiles instTiles = newTile.GetComponent<InstantiatedTiles>();
+                InstantiatedTiles instTiles = newTile.AddComponent<InstantiatedTiles>();
                 instTiles.index = index;
                 instTiles.scrollSpeed = scrollSpeed;
                 instTiles.lengthOfCamera = lengthOfCamera;
