@@ -84,7 +84,7 @@ namespace UnityEngine {
     }
 
     public class Transform : Component {
-        public Vector3 localPosition, localScale = new Vector3(1, 1, 1), eulerAngles;
+        public Vector3 localPosition, localScale = Vector3.one, eulerAngles;
         internal List<Transform> children = new List<Transform>();
         private Transform parentTransform;
 
